@@ -858,7 +858,10 @@ public class MM_Manager : MonoBehaviour {
 	}
     public void levelquit_Ads()
     {
-
+		if (PlayerPrefs.GetInt ("Removeads") == 0)
+		{
+			AdsManager.Instance.Levelquit ();
+		}
     }
 
 	public void closesorrypanle()

@@ -28,6 +28,8 @@ public class levelCompleteInvoker : MonoBehaviour {
 
 			print ("player entered");
 
+			finsihedtriggered = true;
+
 			// Completion fires one second after the player enters.
 			Invoke ("lvlcompinvoke", 1);
 		}
