@@ -84,8 +84,8 @@ public static class Host
 		var gb = Touching (b);
 		if (ga == null || gb == null) Console.WriteLine ("no active collider named or tagged " + (ga == null ? a : b));
 		else Engine.Step (frame, () => {
-			foreach (var m in ga.components.OfType<MonoBehaviour> ()) Engine.Send (m, "OnTriggerEnter", gb.GetComponent<Collider> ());
-			foreach (var m in gb.components.OfType<MonoBehaviour> ()) Engine.Send (m, "OnTriggerEnter", ga.GetComponent<Collider> ());
+			foreach (var (self, other) in new[] { (ga, gb), (gb, ga) })
+				foreach (var m in self.components.OfType<MonoBehaviour> ()) Engine.Send (m, "OnTriggerEnter", other.GetComponent<Collider> ());
 		});
 	}
 

@@ -51,8 +51,8 @@ namespace UnityEngine
 			foreach (var g in destroyed) {
 				objects.RemoveAll (o => o == g || o.transform.IsChildOf (g.transform));
 				g.transform.parent?.children.Remove (g.transform);
-				invokes.RemoveAll (p => p.b.gameObject == g);
 			}
+			invokes.RemoveAll (p => !objects.Contains (p.b.gameObject));
 			destroyed.Clear ();
 			if (pending >= 0) Load (pending);
 		}
