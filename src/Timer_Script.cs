@@ -10,7 +10,7 @@ public class Timer_Script : MonoBehaviour
 {
 	public Text timer;
 
-	private int abc;
+	private int secondsleft;
 
 	public static float Count;
 
@@ -119,11 +119,11 @@ public class Timer_Script : MonoBehaviour
 		Count -= Time.deltaTime;
 		// Truncating toward zero means the display reaches 0:00 when under one second remains, and
 		// that is also when the level fails.
-		abc = (int)Count;
-		timer.text = string.Format("{0}:{1:00}", abc / 60, abc % 60);
+		secondsleft = (int)Count;
+		timer.text = string.Format("{0}:{1:00}", secondsleft / 60, secondsleft % 60);
 
 		// This runs on every frame after time is up, so levelfail_fn is called repeatedly.
-		if (abc <= 0f && !levelCompleteInvoker.finsihedtriggered)
+		if (secondsleft <= 0f && !levelCompleteInvoker.finsihedtriggered)
 		{
 			timer.text = Zero.ToString ();
 			GameManager.instance.levelfail_fn ();
