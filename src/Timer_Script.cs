@@ -123,7 +123,7 @@ public class Timer_Script : MonoBehaviour
 		timer.text = string.Format("{0}:{1:00}", secondsleft / 60, secondsleft % 60);
 
 		// This runs on every frame after time is up, so levelfail_fn is called repeatedly.
-		if (secondsleft <= 0f && !levelCompleteInvoker.finsihedtriggered)
+		if (secondsleft <= 0f && !levelCompleteInvoker.finishedtriggered)
 		{
 			timer.text = Zero.ToString ();
 			GameManager.instance.levelfail_fn ();

@@ -6,13 +6,13 @@ using UnityEngine;
 public class levelCompleteInvoker : MonoBehaviour {
 
 
-	public static bool finsihedtriggered;
+	public static bool finishedtriggered;
 
 	// Use this for initialization
 	void Start () {
 
 		// The flag is static and outlives the scene, so it is cleared at every level start.
-		finsihedtriggered = false;
+		finishedtriggered = false;
 	}
 
 	// Update is called once per frame
@@ -28,7 +28,7 @@ public class levelCompleteInvoker : MonoBehaviour {
 
 			print ("player entered");
 
-			finsihedtriggered = true;
+			finishedtriggered = true;
 
 			// Completion fires one second after the player enters.
 			Invoke ("lvlcompinvoke", 1);
